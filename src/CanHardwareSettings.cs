@@ -16,7 +16,7 @@ public class CanHardwareSettings : SettingsManager
                                         PcanDevice.Lan };
         m_devices = new List<CanDevice>();
 
-        if ((TPCANStatus)PcanApi.GetDeviceName(out string name) == TPCANStatus.ERR_OK)
+        if (PcanApi.GetDeviceName(out string name) == StatusErrors.Ok)
         {
             ActiveDevice = name;
         }

@@ -285,7 +285,7 @@ namespace SettingsBackend
             List<PassThroughDevice> addedDevices = new List<PassThroughDevice>();
             List<PassThroughDevice> removedDevices = new List<PassThroughDevice>();
 
-            foreach (PassThroughDevice d in m_devices.Keys)
+            foreach (PassThroughDevice d in m_devices.Keys.ToArray())
                 m_devices[d] = false;
 
             uint count;
@@ -310,7 +310,7 @@ namespace SettingsBackend
                             }
                         }
 
-                        foreach (PassThroughDevice d in m_devices.Keys)
+                        foreach (PassThroughDevice d in m_devices.Keys.ToArray())
                         {
                             if (m_devices[d] == false)
                             {

@@ -29,7 +29,7 @@ namespace SettingsBackend
             List<PcanBasicClient> addedClients = new List<PcanBasicClient>();
             List<PcanBasicClient> removedClients = new List<PcanBasicClient>();
 
-            foreach (PcanBasicClient client in m_clients.Keys)
+            foreach (PcanBasicClient client in m_clients.Keys.ToArray())
             {
                 m_clients[client] = false;
             }
@@ -40,7 +40,7 @@ namespace SettingsBackend
                 {
                     uint playbackState;
                     var stateResult = PcanApi.GetParameter(device, i, ObjectClass.Client, UInt32Parameter.IsPlaybacking, out playbackState);
-                    if (stateResult == PcanStatus.Ok)
+                    if (stateResult == StatusErrors.Ok)
                     {
                         var client = new PcanBasicClient(i, device, playbackState);
                         if (!m_clients.ContainsKey(client))
@@ -56,7 +56,7 @@ namespace SettingsBackend
                 }
             }
 
-            foreach (PcanBasicClient client in m_clients.Keys)
+            foreach (PcanBasicClient client in m_clients.Keys.ToArray())
             {
                 if (m_clients[client] == false)
                 {

@@ -19,7 +19,7 @@ namespace SettingsBackend
 
             // get the IP adress
             string ipAdress;
-            if (PcanApi.GetParameter(channel.Device, channel.Handle, ObjectClass.Hardware, StringParameter.IPAdress, out ipAdress) != StatusErrors.Ok) {
+            if (PcanApi.GetParameter(channel.Device, channel.Handle, ObjectClass.Hardware, StringParameter.IpAddress, out ipAdress) != StatusErrors.Ok) {
                 return null; // this LAN adapter appears not configured
             }
             else {

@@ -1,0 +1,10 @@
+namespace Peak.Can.PcanApi
+{
+    /// <summary>
+    /// Mode of the bus error generation
+    /// </summary>
+    public enum ErrorGenerationMode : ushort
+    {
+        Off
+    }
+}

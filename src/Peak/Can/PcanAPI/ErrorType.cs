@@ -1,0 +1,10 @@
+namespace Peak.Can.PcanApi
+{
+    /// <summary>
+    /// Type of a CAN error frame
+    /// </summary>
+    public enum ErrorType : byte
+    {
+        Undefined
+    }
+}

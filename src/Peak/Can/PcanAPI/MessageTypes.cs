@@ -1,0 +1,10 @@
+namespace Peak.Can.PcanApi
+{
+    /// <summary>
+    /// Type of a CAN message
+    /// </summary>
+    public enum MessageTypes : ushort
+    {
+        Standard
+    }
+}
