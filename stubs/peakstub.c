@@ -92,8 +92,8 @@ struct write_registry
     uint8_t value[1024];
 };
 
-static char lines[MAX_LINES][LINE_SIZE];
-static int line_count;
+static _Thread_local char lines[MAX_LINES][LINE_SIZE]; /* each thread reads the machine on its own */
+static _Thread_local int line_count;
 
 static int load(void)
 {

@@ -146,7 +146,7 @@ namespace SettingsBackend
                     return 0;
             }
 
-            if (Channel > 0)
+            if (Channel > 8 || m_pcanDevice == PcanDevice.Lan)
             {
                 id <<= 4;
             }

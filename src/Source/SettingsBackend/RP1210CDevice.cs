@@ -326,7 +326,7 @@ namespace SettingsBackend
 
         private void ProcessParamsOldStyle(string[] deviceParams)
         {
-            switch (DriverSettings.DriverNameToType(deviceParams[0]))
+            switch (m_driverType = DriverSettings.DriverNameToType(deviceParams[0]))
             {
                 case DriverType.USB:
                 case DriverType.PCCard:
