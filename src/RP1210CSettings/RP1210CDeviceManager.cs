@@ -37,7 +37,8 @@ namespace SettingsBackend
                 id++;
 
             string[] values = parameters.Split(',');
-            string kind = values[0].StartsWith("device=") ? values[0].Substring("device=".Length) : values[0];
+            bool newStyle = values[0].StartsWith("device=");
+            string kind = newStyle ? values[0].Substring("device=".Length) : values[0];
             string name = kind switch
             {
                 "pcan_usb" => "PCAN-USB",
@@ -47,7 +48,7 @@ namespace SettingsBackend
                 _ => kind,
             };
             // only the old style parameters of PCI hardware carry a channel count
-            string channels = (kind == "pcan_pci" && values.Length > 4) ? values[4] : "1";
+            string channels = (!newStyle && kind == "pcan_pci" && values.Length > 4) ? values[4] : "1";
 
             ids.Add(id);
             string section = "DeviceInformation" + id;
