@@ -63,6 +63,7 @@ namespace SettingsBackend
 
         protected override void Refresh()
         {
+            UpdateManagerState();
             LinDevice[] oldDevices = m_devices.Keys.ToArray();
             foreach (LinDevice device in oldDevices)
             {

@@ -12,16 +12,17 @@ namespace SettingsBackend.Tests
         public void SearchListsTheLinHardwareWhileTheManagerRuns()
         {
             SetMachine(Plin);
-            var stopped = new LinHardwareSettings();
-            Assert.Equal((true, false), (stopped.Available, stopped.ManagerLoaded));
-            Assert.Empty(Search(stopped).Added);
+            var settings = new LinHardwareSettings();
+            Assert.Equal((true, false), (settings.Available, settings.ManagerLoaded));
+            Assert.Empty(Search(settings).Added);
 
             SetMachine(Manager, Plin, "lin handle=2; name=PLIN-USB; id=5; device=2; channel=1; type=1; firmware=1.4.7");
-            var settings = new LinHardwareSettings();
-            Assert.True(settings.ManagerLoaded);
+            ManagerStateChangedEventArgs? state = null;
+            settings.ManagerStateChanged += (sender, e) => state = e;
             var devices = Search(settings).Added.Cast<LinDevice>().ToArray();
             Assert.Equal(new[] { ("PCAN-USB Pro", 17u, 1, 2, 3u, new Version(2, 1, 0)), ("PLIN-USB", 5u, 2, 1, 1u, new Version(1, 4, 7)) },
                 devices.Select(device => (device.Name, device.DeviceID, device.Device, device.ChannelNumber, device.DeviceTypeIdentification, device.FirmwareVersion)).ToArray());
+            Assert.Equal((true, "?"), (state?.ManagerLoaded, state?.ManagerVersion));
 
             SetMachine(Manager, Plin);
             Assert.Same(devices[1], Assert.Single(Search(settings).Removed));

@@ -21,6 +21,7 @@ namespace SettingsBackend
         public Driver(DriverType type, string fileName, string fileVersion, string fullName, bool canBeActiveDevice) : base(fileName, fileVersion)
         {
             m_driveType = type;
+            IsLin = type == DriverType.LIN;
             FileName = fileName;
             SoftwareVersion = fileVersion.Trim('d'); // remove development indicator
             m_registryPath = "System\\CurrentControlSet\\Services\\" + DriverSettings.DriverTypeToName(type);
