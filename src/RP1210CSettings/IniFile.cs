@@ -114,7 +114,8 @@ namespace SettingsBackend
             if (start < 0)
                 return -1;
 
-            for (int i = start + 1; i < SectionEnd(lines, start); i++)
+            int end = SectionEnd(lines, start);
+            for (int i = start + 1; i < end; i++)
             {
                 int separator = lines[i].IndexOf('=');
                 if (separator > 0 && lines[i].Substring(0, separator).Trim().Equals(key, StringComparison.OrdinalIgnoreCase))
