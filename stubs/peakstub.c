@@ -595,15 +595,19 @@ int32_t LIN_GetVersionInfo(char *text, uint16_t size)
 
 /* ---- kernel32.dll ---- */
 
-/* this process runs natively: the native machine is this machine's own architecture */
+/* this process runs natively: the native machine is the "system" record's, else this machine's own architecture */
 int32_t IsWow64Process2(void *process, uint16_t *process_machine, uint16_t *native_machine)
 {
     struct utsname name;
+    char machine[16];
+    int i;
     (void)process;
     if (uname(&name) != 0)
         return 0;
     *process_machine = 0;
-    if (strcmp(name.machine, "x86_64") == 0)
+    if (load() && (i = find_kind("system")) >= 0 && field(i, "machine", machine, sizeof machine))
+        *native_machine = strcmp(machine, "x64") == 0 ? 0x8664 : strcmp(machine, "arm64") == 0 ? 0xAA64 : 0x14C;
+    else if (strcmp(name.machine, "x86_64") == 0)
         *native_machine = 0x8664;
     else if (strcmp(name.machine, "aarch64") == 0)
         *native_machine = 0xAA64;

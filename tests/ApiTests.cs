@@ -10,6 +10,15 @@ namespace SettingsBackend.Tests
     /// </summary>
     public class ApiTests : Machine
     {
+        /// <summary>
+        /// The stand-in simulates an x64 Windows on every machine; SystemArchitecure is read once per process, so
+        /// every test that reaches it sets the same
+        /// </summary>
+        public ApiTests()
+        {
+            SetMachine("system machine=x64");
+        }
+
         [Fact]
         public void SearchFindsTheApisOfTheSystemFolders()
         {
