@@ -22,6 +22,9 @@ namespace SettingsBackend.Tests
 
             SetMachine("can device=usb; handle=1; " + channel, "can device=pci; handle=4; " + channel);
             Assert.Equal(new[] { "PCAN_USBBUS2", "PCAN_LANBUS1" }, Search(settings).Removed.Cast<PassThroughDevice>().Select(device => device.Name).ToArray());
+
+            SetMachine();
+            Assert.Equal(new[] { "PCAN_USBBUS1", "PCAN_PCIBUS1" }, Search(settings).Removed.Cast<PassThroughDevice>().Select(device => device.Name).ToArray());
         }
 
         [Fact]

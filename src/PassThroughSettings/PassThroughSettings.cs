@@ -309,21 +309,21 @@ namespace SettingsBackend
                                 m_devices[d] = true;
                             }
                         }
-
-                        foreach (PassThroughDevice d in m_devices.Keys.ToArray())
-                        {
-                            if (m_devices[d] == false)
-                            {
-                                m_devices.Remove(d);
-                                removedDevices.Add(d);
-                            }
-                        }
-
-                        if (addedDevices.Count > 0 || removedDevices.Count > 0)
-                            SendDevicesChanged(addedDevices.ToArray(), removedDevices.ToArray());
                     }
                 }
             }
+
+            foreach (PassThroughDevice d in m_devices.Keys.ToArray())
+            {
+                if (m_devices[d] == false)
+                {
+                    m_devices.Remove(d);
+                    removedDevices.Add(d);
+                }
+            }
+
+            if (addedDevices.Count > 0 || removedDevices.Count > 0)
+                SendDevicesChanged(addedDevices.ToArray(), removedDevices.ToArray());
         }
     }
 }
