@@ -24,14 +24,15 @@ namespace SettingsBackend.Tests
         }
 
         /// <summary>
-        /// USB hardware with device ids 7 and 8, a PCI card and a LAN device without one
+        /// USB hardware with device ids 7 and 8, a PCI card and two LAN devices without one
         /// </summary>
         private CanDevice[] CanDevices()
         {
             const string usb = "device=usb; channel=1; channels=1; name=PCAN-USB FD; subtype=0x12; firmware=3.2.1; fd=1; hwtype=0x12; partno=IPEH-004022";
             SetMachine("can handle=1; deviceid=7; " + usb, "can handle=2; deviceid=8; " + usb,
                 "can device=pci; handle=1; channel=1; channels=2; name=PCAN-PCI; subtype=0x0A; firmware=1.5.2; bus=4; slot=1; productid=0x0102; hwtype=0x0A; partno=IPEH-003027",
-                "can device=lan; handle=4; channel=1; name=PCAN-Ethernet Gateway; subtype=0x40; firmware=2.5; ip=127.0.0.8; hwtype=0x30; partno=IPEH-004010");
+                "can device=lan; handle=4; channel=1; name=PCAN-Ethernet Gateway; subtype=0x40; firmware=2.5; ip=127.0.0.8; hwtype=0x30; partno=IPEH-004010",
+                "can device=lan; handle=5; channel=1; name=PCAN-Ethernet Gateway; subtype=0x40; firmware=2.5; ip=127.0.0.9; hwtype=0x30; partno=IPEH-004010");
             return Search(new CanHardwareSettings()).Added.Cast<CanDevice>().ToArray();
         }
 
@@ -150,11 +151,13 @@ namespace SettingsBackend.Tests
             var settings = new RP1210CSettings();
             settings.AddRP1210CDevice(can[0], true);
             settings.AddRP1210CDevice(can[2], false);
+            settings.AddRP1210CDevice(can[3], false);
 
             var listed = Search(new RP1210CSettings()).Added.Cast<RP1210CDevice>().ToArray();
 
             Assert.Equal(new[] { true, false, false }, new[] { can[0], can[1], can[2] }.Select(listed[0].EqualsUnderlyingCanDevice).ToArray());
             Assert.Equal(new[] { false, true }, new[] { can[0], can[2] }.Select(listed[1].EqualsUnderlyingCanDevice).ToArray());
+            Assert.Equal(new[] { false, true, false }, new[] { can[2], can[3], can[4] }.Select(listed[2].EqualsUnderlyingCanDevice).ToArray());
         }
     }
 }

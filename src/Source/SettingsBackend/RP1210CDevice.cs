@@ -492,6 +492,13 @@ namespace SettingsBackend
                             return false;
                         }
                     }
+                    else if (device is LanDevice lanDev)
+                    {
+                        if (lanDev.IpAdress != IpAddress)
+                        {
+                            return false;
+                        }
+                    }
                     else
                     {
                         return false;
