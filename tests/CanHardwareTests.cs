@@ -92,11 +92,13 @@ namespace SettingsBackend.Tests
         public void DeviceIsOutdatedWhereNewerFirmwareOfItsTypeIsKnown()
         {
             const string hardware = "device=usb; channel=1; channels=1; name=PCAN-USB X6; subtype=0x7006; fd=1; ";
-            SetMachine("can handle=1; deviceid=1; firmware=2.4.0; " + hardware, "can handle=2; deviceid=2; firmware=2.3.9; " + hardware);
+            SetMachine("can handle=1; deviceid=1; firmware=2.4.0; " + hardware, "can handle=2; deviceid=2; firmware=2.3.9; " + hardware,
+                "can device=usb; handle=3; channel=1; channels=1; name=PCAN-USB Hub; subtype=0x205; deviceid=3; firmware=4.8.0; fd=0");
 
             var devices = Search(new CanHardwareSettings()).Added.Cast<CanDevice>().ToArray();
 
-            Assert.Equal(new[] { FirmwareState.UpToDate, FirmwareState.Outdated }, devices.Select(device => device.StateOfFirmware).ToArray());
+            Assert.Equal(new[] { FirmwareState.UpToDate, FirmwareState.Outdated, FirmwareState.UpToDate }, devices.Select(device => device.StateOfFirmware).ToArray());
+            Assert.Equal(new[] { true, true, false }, devices.Select(device => device.CanBeFlashed).ToArray());
         }
 
         [Fact]

@@ -78,7 +78,7 @@ namespace SettingsBackend
             }
         }
 
-        private bool IsPcanUsbHub() => ((FirmwareVersion.Major == 4) && (FirmwareVersion.Major == 8));
+        private bool IsPcanUsbHub() => ((FirmwareVersion.Major == 4) && (FirmwareVersion.Minor == 8));
 
         /// <summary>
         /// Compares if this instance and another given object are equal
