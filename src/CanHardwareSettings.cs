@@ -64,7 +64,7 @@ public class CanHardwareSettings : SettingsManager
                         continue;
                     }
 
-                    var device2 = foundDevices.FirstOrDefault(device =>
+                    var matchingDevice = foundDevices.FirstOrDefault(device =>
                     {
                         if (!device.ChannelCouldBeMatching(currentDevices[i]))
                             return false;
@@ -81,7 +81,7 @@ public class CanHardwareSettings : SettingsManager
                         return true;
                     });
 
-                    device2?.AddHandle(currentDevices[i]);
+                    matchingDevice?.AddHandle(currentDevices[i]);
                 }
             }
         }

@@ -13,12 +13,12 @@ public class DriverSettings : SettingsManager
     public bool CanSetActiveDevice => CheckIfCanSetActiveDevice();
 
     private List<Driver> m_drivers;
-    private readonly DriverType[] PossibleActiveDevices;
+    private readonly DriverType[] m_possibleActiveDevices;
 
     public DriverSettings() : base((uint)SettingUpdateMessageType.Driver)
     {
         m_drivers = new List<Driver>();
-        PossibleActiveDevices = new DriverType[] { DriverType.Virtual, DriverType.PCI, DriverType.USB, DriverType.PCCard, DriverType.LAN, DriverType.DCI };
+        m_possibleActiveDevices = new DriverType[] { DriverType.Virtual, DriverType.PCI, DriverType.USB, DriverType.PCCard, DriverType.LAN, DriverType.DCI };
         FindAllDrivers();
     }
 
@@ -52,12 +52,12 @@ public class DriverSettings : SettingsManager
         {
             FileVersionInfo fileVersion = FileVersionInfo.GetVersionInfo(driverFilePath);
 
-            bool IsActiveDevice = false;
-            foreach (DriverType t in PossibleActiveDevices)
+            bool canBeActiveDevice = false;
+            foreach (DriverType t in m_possibleActiveDevices)
             {
                 if (type == t)
                 {
-                    IsActiveDevice = true;
+                    canBeActiveDevice = true;
                     break;
                 }
             }
@@ -67,11 +67,11 @@ public class DriverSettings : SettingsManager
             if (type != DriverType.USB || CheckIfUsbNeedsInfFile())
             {
                 if (DriverIsInstalled(infFileName))
-                    newDriver = new Driver(type, driverFileName, fileVersion.FileVersion ?? "", driverFilePath, IsActiveDevice);
+                    newDriver = new Driver(type, driverFileName, fileVersion.FileVersion ?? "", driverFilePath, canBeActiveDevice);
             }
             else
             {
-                newDriver = new Driver(type, driverFileName, fileVersion.FileVersion ?? "", driverFilePath, IsActiveDevice);
+                newDriver = new Driver(type, driverFileName, fileVersion.FileVersion ?? "", driverFilePath, canBeActiveDevice);
             }
 
             if(newDriver != null)

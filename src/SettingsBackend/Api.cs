@@ -219,29 +219,29 @@ namespace SettingsBackend
         /// <returns>The found API's</returns>
         public static Api[] FindApi(string fileName, string apiName)
         {
-            Api api32 = null;
-            Api api64 = null;
+            Api system32Api = null;
+            Api sysWow64Api = null;
 
             int found = 0;
 
-            if (GetSystem32Api(out api32, fileName, apiName))
+            if (GetSystem32Api(out system32Api, fileName, apiName))
                 found++;
 
             if (ApiSettings.SystemArchitecure != System.Runtime.InteropServices.Architecture.X86) {
-                if (GetSysWOW64Api(out api64, Environment.Is64BitProcess, fileName, apiName))
+                if (GetSysWOW64Api(out sysWow64Api, Environment.Is64BitProcess, fileName, apiName))
                     found++;
             }
 
             if (found == 2)
             {
-                return new Api[2] { api32, api64 };
+                return new Api[2] { system32Api, sysWow64Api };
             }
             else if (found == 1)
             {
-                if (api32 != null)
-                    return new Api[1] { api32 };
+                if (system32Api != null)
+                    return new Api[1] { system32Api };
                 else
-                    return new Api[1] { api64 };
+                    return new Api[1] { sysWow64Api };
             }
             else
             {

@@ -114,9 +114,9 @@ namespace SettingsBackend
             return PcanApi.GetParameter(DeviceType, m_handles[0], ObjectClass.Hardware, parameter, out value) == StatusErrors.Ok;
         }
 
-        internal bool GetUintParameter(UInt32Parameter paramter, out uint value)
+        internal bool GetUintParameter(UInt32Parameter parameter, out uint value)
         {
-            return PcanApi.GetParameter(DeviceType, m_handles[0], ObjectClass.Hardware, paramter, out value) == StatusErrors.Ok;
+            return PcanApi.GetParameter(DeviceType, m_handles[0], ObjectClass.Hardware, parameter, out value) == StatusErrors.Ok;
         }
 
         public override bool Equals(object? obj)

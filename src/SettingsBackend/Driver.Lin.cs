@@ -16,7 +16,7 @@ namespace SettingsBackend
                 return false;
 
             bool isRunning = false;
-            IntPtr service = OpenServiceA(manager, DriverSettings.DriverTypeToName(m_driveType), ServiceQueryStatus);
+            IntPtr service = OpenServiceA(manager, DriverSettings.DriverTypeToName(m_driverType), ServiceQueryStatus);
             if (service != IntPtr.Zero)
             {
                 isRunning = QueryServiceStatus(service, out ServiceStatus status) && status.currentState == ServiceRunning;

@@ -13,14 +13,14 @@ namespace SettingsBackend
 
         public bool CanBeActiveDevice { get; private set; }
 
-        DriverType m_driveType;
+        DriverType m_driverType;
         private string m_registryPath;
 
-        public string Identifier { get { return DriverSettings.DriverTypeToName(m_driveType); } }
+        public string Identifier { get { return DriverSettings.DriverTypeToName(m_driverType); } }
 
         public Driver(DriverType type, string fileName, string fileVersion, string fullName, bool canBeActiveDevice) : base(fileName, fileVersion)
         {
-            m_driveType = type;
+            m_driverType = type;
             IsLin = type == DriverType.LIN;
             FileName = fileName;
             SoftwareVersion = fileVersion.Trim('d'); // remove development indicator
@@ -64,14 +64,14 @@ namespace SettingsBackend
 
         internal bool HasDriverType(DriverType type)
         {
-            return m_driveType == type;
+            return m_driverType == type;
         }
 
         internal bool UpdateDriverLoadedState()
         {
             var wasLoaded = IsLoaded;
 
-            if (m_driveType == DriverType.LIN)
+            if (m_driverType == DriverType.LIN)
                 IsLoaded = UpdateLinDriverState();
             else
                 IsLoaded = UpdateCanDriverState();
@@ -87,7 +87,7 @@ namespace SettingsBackend
 
         private bool UpdateCanDriverState()
         {
-            var device = DriverSettings.DriverTypeToPcanDevice(m_driveType);
+            var device = DriverSettings.DriverTypeToPcanDevice(m_driverType);
             if (PcanApi.OpenPcanDevice(device) == StatusErrors.Ok)
             {
                 PcanApi.ClosePcanDevice(device);
@@ -99,7 +99,7 @@ namespace SettingsBackend
 
         private void UpdateInfo()
         {
-            if (m_driveType == DriverType.LIN)
+            if (m_driverType == DriverType.LIN)
                 UpdateLinInfo();
             else
                 UpdateCanInfo();
@@ -134,7 +134,7 @@ namespace SettingsBackend
         {
             // read the driver version information
             string info;
-            if (PcanApi.GetDriverVersionInfo(DriverSettings.DriverTypeToPcanDevice(m_driveType), out info) == StatusErrors.Ok)
+            if (PcanApi.GetDriverVersionInfo(DriverSettings.DriverTypeToPcanDevice(m_driverType), out info) == StatusErrors.Ok)
             {
                 InfoAvailable = true;
                 Info = info;
@@ -176,7 +176,7 @@ namespace SettingsBackend
             // we only write String values
             param.valueType = 1;
 
-            UInt32 returnUint = 0;
+            UInt32 bytesReturned = 0;
             UInt16 paramSize = (UInt16)Marshal.SizeOf(param);
 
             // prepare buffers
@@ -189,8 +189,8 @@ namespace SettingsBackend
             Marshal.Copy(p, byteBuffer, 0, paramSize);
             Marshal.FreeHGlobal(p);
 
-            StatusErrors wasSuccessful = PcanApi.InternIoctl(DriverSettings.DriverTypeToPcanDevice(m_driveType), 6u, 0, byteBuffer, paramSize, byteBufferReturn, paramSize, ref returnUint);
-            return wasSuccessful == StatusErrors.Ok;
+            StatusErrors result = PcanApi.InternIoctl(DriverSettings.DriverTypeToPcanDevice(m_driverType), 6u, 0, byteBuffer, paramSize, byteBufferReturn, paramSize, ref bytesReturned);
+            return result == StatusErrors.Ok;
         }
 
         public override bool Equals(object? obj)
@@ -200,14 +200,14 @@ namespace SettingsBackend
                 return false;
 
             return (base.Equals(obj) &&
-                    m_driveType == driver.m_driveType &&
+                    m_driverType == driver.m_driverType &&
                     IsLoaded == driver.IsLoaded &&
                     InfoAvailable == driver.InfoAvailable);
         }
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(base.GetHashCode(), m_driveType, IsLoaded, InfoAvailable);
+            return HashCode.Combine(base.GetHashCode(), m_driverType, IsLoaded, InfoAvailable);
         }
 
         /// <summary>
@@ -219,8 +219,8 @@ namespace SettingsBackend
             // information should be displayed first
             // loaded drivers before not loaded
 
-            if (driver1.m_driveType != driver2.m_driveType)
-                return driver1.m_driveType > driver2.m_driveType;
+            if (driver1.m_driverType != driver2.m_driverType)
+                return driver1.m_driverType > driver2.m_driverType;
 
             if (driver1.InfoAvailable != driver2.InfoAvailable)
                 return driver1.InfoAvailable;

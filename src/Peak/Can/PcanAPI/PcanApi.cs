@@ -1112,7 +1112,7 @@ namespace Peak.Can.PcanApi
             /// error flag identifier
             /// </summary>
             [MarshalAs(UnmanagedType.U1)]
-            private ErrorType m_EerrorType;
+            private ErrorType m_ErrorType;
 
             /// <summary>
             /// Direction of the error frame
@@ -1155,7 +1155,7 @@ namespace Peak.Can.PcanApi
             {
                 this.m_BaseData = baseInfo;
                 this.m_BaseData.RecordSize = can_errorframe_t.Size;
-                this.m_EerrorType = error;
+                this.m_ErrorType = error;
                 this.m_Direction = direction;
                 this.m_Ecc = ecc;
                 this.m_RxErrCount = rxErrors;
@@ -1170,7 +1170,7 @@ namespace Peak.Can.PcanApi
             {
                 this.m_BaseData = new can_basedata_t( DataRecordType.RECORDTYPE_errorframe, error.ClientHandle, error.NetHandle, error.Tag, error.Timestamp);
                 this.m_BaseData.RecordSize = can_errorframe_t.Size;
-                this.m_EerrorType = error.ErrorType;
+                this.m_ErrorType = error.ErrorType;
                 this.m_Direction = error.Direction;
                 this.m_Ecc = error.ErrorCodeCapture;
                 this.m_RxErrCount = error.ReceiveErrorCounter;
@@ -1231,7 +1231,7 @@ namespace Peak.Can.PcanApi
             public Byte Net
             { get { return this.m_BaseData.Net; } set { this.m_BaseData.Net = value; } }
             public ErrorType ErrorType
-            { get { return this.m_EerrorType; } set { this.m_EerrorType = value; } }
+            { get { return this.m_ErrorType; } set { this.m_ErrorType = value; } }
             public ErrorDirection Direction
             { get { return this.m_Direction; } set { this.m_Direction = value; } }
             public Byte Ecc
@@ -4263,13 +4263,13 @@ namespace Peak.Can.PcanApi
             /// </summary>
             /// <param name="device">device</param>
             /// <param name="textBuffer">Version of the driver</param>
-            /// <param name="buuferLength">Buffer length</param>
+            /// <param name="bufferLength">Buffer length</param>
             /// <returns></returns>
             [DllImport("PcanApi.dll", EntryPoint = "PCAN_VersionInfo")]
             internal static extern UInt32 PCAN_VersionInfo(
                     [In] PcanDevice device,
                     [In, Out, MarshalAs(UnmanagedType.LPStr)] StringBuilder textBuffer,
-                    [In] UInt16 buuferLength
+                    [In] UInt16 bufferLength
                     );
         }
         #endregion
@@ -4616,48 +4616,48 @@ namespace Peak.Can.PcanApi
             CommonObjectInfo[] buffer,
             ref UInt32 bytesWritten)
         {
-            List<Byte> LW = new List<byte>();
+            List<Byte> recordBytes = new List<byte>();
 
             for (int iIndex = 0; iIndex < buffer.Length; iIndex++)
             {
                 switch (buffer[iIndex].Type)
                 {
                     case ObjectType.DataFrame:
-                        LW.AddRange(new can_msg_t(buffer[iIndex] as DataFrame).Bytes);
+                        recordBytes.AddRange(new can_msg_t(buffer[iIndex] as DataFrame).Bytes);
                         break;
                     case ObjectType.DataFrameFD:
-                        LW.AddRange(new can_msg_fd_t(buffer[iIndex] as DataFrameFD).Bytes);
+                        recordBytes.AddRange(new can_msg_fd_t(buffer[iIndex] as DataFrameFD).Bytes);
                         break;
                     case ObjectType.RemoteTransmitRequest:
-                        LW.AddRange(new can_msg_rtr_t(buffer[iIndex] as RemoteTransmissionRequest).Bytes);
+                        recordBytes.AddRange(new can_msg_rtr_t(buffer[iIndex] as RemoteTransmissionRequest).Bytes);
                         break;
                     case ObjectType.HardwareStatus:
-                        LW.AddRange(new can_hwstatus_t(buffer[iIndex] as HardwareStatus).Bytes);
+                        recordBytes.AddRange(new can_hwstatus_t(buffer[iIndex] as HardwareStatus).Bytes);
                         break;
                     case ObjectType.ErrorFrame:
-                        LW.AddRange(new can_errorframe_t(buffer[iIndex] as ErrorFrame).Bytes);
+                        recordBytes.AddRange(new can_errorframe_t(buffer[iIndex] as ErrorFrame).Bytes);
                         break;
                     case ObjectType.ErrorCounterDecrement:
-                        LW.AddRange(new can_errorcounter_decrement_t(buffer[iIndex] as ErrorCounterDecrement).Bytes);
+                        recordBytes.AddRange(new can_errorcounter_decrement_t(buffer[iIndex] as ErrorCounterDecrement).Bytes);
                         break;
                     case ObjectType.BusLoad:
-                        LW.AddRange(new can_busload_t(buffer[iIndex] as BusLoad).Bytes);
+                        recordBytes.AddRange(new can_busload_t(buffer[iIndex] as BusLoad).Bytes);
                         break;
                     case ObjectType.EventPnP:
-                        LW.AddRange(new can_event_pnp_t(buffer[iIndex] as EventPnP).Bytes);
+                        recordBytes.AddRange(new can_event_pnp_t(buffer[iIndex] as EventPnP).Bytes);
                         break;
                     case ObjectType.EventErrorFD:
-                        LW.AddRange(new can_event_fd_error_t(buffer[iIndex] as EventErrorFD).Bytes);
+                        recordBytes.AddRange(new can_event_fd_error_t(buffer[iIndex] as EventErrorFD).Bytes);
                         break;
                     case ObjectType.EventParameterChanged:
-                        LW.AddRange(new can_event_param_t(buffer[iIndex] as EventParameterChanged).Bytes);
+                        recordBytes.AddRange(new can_event_param_t(buffer[iIndex] as EventParameterChanged).Bytes);
                         break;
                     case ObjectType.InterframeSpacePause:
-                        LW.AddRange(new can_interframespace_pause_t(buffer[iIndex] as InterframeSpacePause).Bytes);
+                        recordBytes.AddRange(new can_interframespace_pause_t(buffer[iIndex] as InterframeSpacePause).Bytes);
                         break;
                 }
             }
-            return (StatusErrors)NativeMethods.PCAN_WriteEx(device, LW.ToArray(),(UInt32)LW.Count, ref bytesWritten);
+            return (StatusErrors)NativeMethods.PCAN_WriteEx(device, recordBytes.ToArray(),(UInt32)recordBytes.Count, ref bytesWritten);
         }
         /// <summary>
         /// Reset the transmit and receive FIFO of a client on a CAN or LIN net.
