@@ -34,7 +34,7 @@ public class CanHardwareSettings : SettingsManager
 
         foreach (PcanDevice pcanDevice in m_pcanDevices)
         {
-            if (PcanApi.GetAvailableHardware(pcanDevice, out AvailableHardware[] currentDevices) == 0)
+            if (PcanApi.GetAvailableHardware(pcanDevice, out AvailableHardware[] currentDevices) == StatusErrors.Ok)
             {
                 for (int i = 0; i < currentDevices.Length; i++)
                 {

@@ -24,7 +24,7 @@ public class DriverSettings : SettingsManager
 
     private void FindAllDrivers()
     {
-        for (DriverType type = DriverType.Virtual; (int)type <= (int)DriverType.DCI; type++)
+        for (DriverType type = DriverType.Virtual; type <= DriverType.DCI; type++)
         {
             CheckDriverType(type);
         }

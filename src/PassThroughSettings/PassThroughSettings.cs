@@ -38,8 +38,7 @@ namespace SettingsBackend
         {
             try
             {
-                uint isDllAccessible;
-                PCANBasic.GetValue(PCANBasic.PCAN_NONEBUS, TPCANParameter.PCAN_ATTACHED_CHANNELS_COUNT, out isDllAccessible, 4);
+                PCANBasic.GetValue(PCANBasic.PCAN_NONEBUS, TPCANParameter.PCAN_ATTACHED_CHANNELS_COUNT, out uint _, 4);
                 HardwareAvailable = true;
             }
             catch (DllNotFoundException)
@@ -86,28 +85,25 @@ namespace SettingsBackend
 
             if (handle != null)
             {
-                object handleValue = handle.GetValue("PCANHandle");
+                object value = handle.GetValue("PCANHandle");
 
-                if (handleValue != null && handleValue is int)
+                if (value is int channel)
                 {
-                    int peakId = (int)handleValue;
-                    uint channel = (uint)peakId;
-                    this.Hardware = new PassThroughDevice(channel);
+                    this.Hardware = new PassThroughDevice((uint)channel);
                 }
 
-                handleValue = handle.GetValue("Debug");
+                value = handle.GetValue("Debug");
 
-                if (handleValue != null && handleValue is int)
+                if (value is int debugLevel)
                 {
-                    int debugLevel = (int)handleValue;
                     this.DebugLevel = (PassThrough_DebugLevel)debugLevel;
                 }
 
-                handleValue = handle.GetValue("LogPath");
+                value = handle.GetValue("LogPath");
 
-                if (handleValue is string)
+                if (value is string path)
                 {
-                    this.DebugPath = (string)handleValue;
+                    this.DebugPath = path;
                 }
 
                 handle.Close();
@@ -296,7 +292,7 @@ namespace SettingsBackend
                     TPCANChannelInformation[] infos = new TPCANChannelInformation[count];
                     if (PCANBasic.GetValue(PCANBasic.PCAN_NONEBUS, TPCANParameter.PCAN_ATTACHED_CHANNELS, infos) == TPCANStatus.PCAN_ERROR_OK)
                     {
-                        for (int i = 0; i < (long)count; i++)
+                        for (int i = 0; i < count; i++)
                         {
                             PassThroughDevice d = new PassThroughDevice(infos[i].channel_handle);
                             if (!m_devices.ContainsKey(d))

@@ -36,7 +36,7 @@ namespace SettingsBackend
 
             foreach (PcanDevice device in m_possibleDevices)
             {
-                for (byte i = 0; i < 64; i++)
+                for (byte i = 0; i < PcanApi.MaxClientHandle; i++)
                 {
                     uint playbackState;
                     var stateResult = PcanApi.GetParameter(device, i, ObjectClass.Client, UInt32Parameter.IsPlaybacking, out playbackState);

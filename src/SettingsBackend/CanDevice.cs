@@ -40,7 +40,7 @@ namespace SettingsBackend
                 return null;
 
             // USB specific information for USB and DCI devices
-            if (device is UsbDevice && !((UsbDevice)device).FillPcanUsbSpecificInformation(channel))
+            if (device is UsbDevice usbDevice && !usbDevice.FillPcanUsbSpecificInformation(channel))
                 return null;
 
             FirmwareChecker.Instance.SetNewFirmwareInformation(device);
@@ -152,7 +152,7 @@ namespace SettingsBackend
         internal virtual bool ChannelCouldBeMatching(AvailableHardware channel)
         {
             return  DeviceType == channel.Device &&
-                    m_handles[channel.Channel - 1] == (byte)0 &&
+                    m_handles[channel.Channel - 1] == 0 &&
                     Name == channel.Name &&
                     DeviceTypeIdentification == channel.SubType &&
                     !(Channels < channel.Channel);

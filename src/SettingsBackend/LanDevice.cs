@@ -55,7 +55,7 @@ namespace SettingsBackend
         internal override bool ChannelCouldBeMatching(AvailableHardware channel)
         {
             return  DeviceType == channel.Device &&
-                    m_handles[channel.Channel - 1] == (byte)0 &&
+                    m_handles[channel.Channel - 1] == 0 &&
                     Name == channel.Name &&
                     DeviceTypeIdentification == channel.SubType;
         }

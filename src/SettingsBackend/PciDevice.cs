@@ -82,7 +82,7 @@ namespace SettingsBackend
                 default:
                     return null;
             }
-            pciHw.DeviceTypeIdentification = (UInt32)ReadProductIdFromRegister(channel.Handle);
+            pciHw.DeviceTypeIdentification = ReadProductIdFromRegister(channel.Handle);
             return pciHw;
         }
 
@@ -110,7 +110,7 @@ namespace SettingsBackend
 
         internal override bool ChannelCouldBeMatching(AvailableHardware channel)
         {
-            UInt32 hwType = (UInt32)ReadProductIdFromRegister(channel.Handle);
+            UInt32 hwType = ReadProductIdFromRegister(channel.Handle);
 
             return (
                 (DeviceType == channel.Device) &&

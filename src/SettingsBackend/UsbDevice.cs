@@ -87,8 +87,7 @@ namespace SettingsBackend
         /// <returns>True, if the underlying hardware device of this instance is the same as the underlying hardware of the parameter-object</returns>
         public override bool Equals(object obj)
         {
-            bool baseEq = base.Equals(obj);
-            return (obj is UsbDevice Dev) && baseEq && (Channels == Dev.Channels);
+            return (obj is UsbDevice Dev) && base.Equals(obj) && (Channels == Dev.Channels);
         }
 
         /// <summary>
