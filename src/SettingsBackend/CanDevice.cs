@@ -59,7 +59,7 @@ namespace SettingsBackend
             // check if PcanApi.GetVersion can be used for this device
             object versionObject;
             VersionData versionData;
-            if (PcanApi.GetParameter(channel.Device, channel.Handle, ObjectClass.Hardware, StructParameter.VersionInfo, out versionObject) == StatusErrors.Ok && versionObject is VersionData)
+            if (PcanApi.GetParameter(channel.Device, channel.Handle, ObjectClass.Hardware, StructParameter.FirmwareVersion, out versionObject) == StatusErrors.Ok && versionObject is VersionData)
             {
                 versionData = (VersionData)versionObject;
             }
@@ -91,7 +91,7 @@ namespace SettingsBackend
             if (!HasDeviceID || newId == DeviceID)
                 return false;
             else
-                return PcanApi.SetParameter(DeviceType, m_handles[0], ObjectClass.Hardware, Peak.Can.PcanApi.UInt32Parameter.DeviceID, newId) == StatusErrors.Ok;
+                return PcanApi.SetParameter(DeviceType, m_handles[0], ObjectClass.Hardware, UInt32Parameter.HardwareDeviceNumber, newId) == StatusErrors.Ok;
         }
 
         public override void Identify()

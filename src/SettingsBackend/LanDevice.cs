@@ -28,7 +28,7 @@ namespace SettingsBackend
 
             // get the device Id
             UInt32 deviceID;
-            var deviceIdState = PcanApi.GetParameter(Peak.Can.PcanApi.PcanDevice.Lan, channel.Handle, ObjectClass.Hardware, Peak.Can.PcanApi.UInt32Parameter.DeviceID, out deviceID);
+            var deviceIdState = PcanApi.GetParameter(PcanDevice.Lan, channel.Handle, ObjectClass.Hardware, UInt32Parameter.HardwareDeviceNumber, out deviceID);
             if (deviceIdState == StatusErrors.Ok)
             {
                 device.m_hasDeviceId = true;

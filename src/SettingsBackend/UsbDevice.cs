@@ -53,7 +53,7 @@ namespace SettingsBackend
                 return null;
             }
             UsbHw.DeviceID = value;
-            if (PcanApi.GetParameter(channel.Device, channel.Handle, ObjectClass.Hardware, UInt32Parameter.HardwareControllerNumber, out value) != StatusErrors.Ok)
+            if (PcanApi.GetParameter(channel.Device, channel.Handle, ObjectClass.Hardware, UInt32Parameter.HardwareControllerCount, out value) != StatusErrors.Ok)
             {
                 return null;
             }

@@ -13,10 +13,6 @@ namespace Peak.Can.PcanApi
         BusErrorGeneration = PcanApi.Parameter.PCAN_PARAM_BUSERRORGENERATION,
         DriverVersion = PcanApi.Parameter.PCAN_PARAM_VERSION,
         FirmwareVersion = PcanApi.Parameter.PCAN_PARAM_FIRMWARE_VERSION,
-        /// <summary>
-        /// The hardware's version information: its firmware version
-        /// </summary>
-        VersionInfo = FirmwareVersion,
         BootloaderVersion = PcanApi.Parameter.PCAN_PARAM_BOOTLOADER_VERSION,
         CPLDVersion = PcanApi.Parameter.PCAN_PARAM_CPLD_VERSION,
         HardwareVersion = PcanApi.Parameter.PCAN_PARAM_HARDWARE_VERSION,

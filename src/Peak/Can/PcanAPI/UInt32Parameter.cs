@@ -8,10 +8,8 @@ namespace Peak.Can.PcanApi
         HardwareDriverNumber = PcanApi.Parameter.PCAN_PARAM_HWDRIVERNR,
         HardwareBus = PcanApi.Parameter.PCAN_PARAM_HWBUS,
         HardwareDevice = PcanApi.Parameter.PCAN_PARAM_HWDEVICE,
-        DeviceID = PcanApi.Parameter.PCAN_PARAM_HW_DEVICENR,
         HardwareDeviceNumber = PcanApi.Parameter.PCAN_PARAM_HW_DEVICENR,
         HardwareBitrateDataMax = PcanApi.Parameter.PCAN_PARAM_IS_FD,
-        HardwareControllerNumber = PcanApi.Parameter.PCAN_PARAM_HWCONTROLLER_COUNT,
         HardwareControllerCount = PcanApi.Parameter.PCAN_PARAM_HWCONTROLLER_COUNT,
         ProcessId = PcanApi.Parameter.PCAN_PARAM_PROCESS_ID,
         IsPlaybacking = PcanApi.Parameter.PCAN_PARAM_PCANBASIC_TAG
