@@ -38,11 +38,11 @@ namespace SettingsBackend
             {
                 for (byte i = 0; i < PcanApi.MaxClientHandle; i++)
                 {
-                    uint playbackState;
-                    var stateResult = PcanApi.GetParameter(device, i, ObjectClass.Client, UInt32Parameter.IsPlaybacking, out playbackState);
-                    if (stateResult == StatusErrors.Ok)
+                    uint channel;
+                    var result = PcanApi.GetParameter(device, i, ObjectClass.Client, UInt32Parameter.PcanBasicChannel, out channel);
+                    if (result == StatusErrors.Ok)
                     {
-                        var client = new PcanBasicClient(i, device, playbackState);
+                        var client = new PcanBasicClient(i, device, channel);
                         if (!m_clients.ContainsKey(client))
                         {
                             m_clients.Add(client, true);

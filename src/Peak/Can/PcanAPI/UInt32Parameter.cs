@@ -12,6 +12,6 @@ namespace Peak.Can.PcanApi
         HardwareBitrateDataMax = PcanApi.Parameter.PCAN_PARAM_IS_FD,
         HardwareControllerCount = PcanApi.Parameter.PCAN_PARAM_HWCONTROLLER_COUNT,
         ProcessId = PcanApi.Parameter.PCAN_PARAM_PROCESS_ID,
-        IsPlaybacking = PcanApi.Parameter.PCAN_PARAM_PCANBASIC_TAG
+        PcanBasicChannel = PcanApi.Parameter.PCAN_PARAM_PCANBASIC_TAG
     }
 }
