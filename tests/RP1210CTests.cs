@@ -68,7 +68,7 @@ namespace SettingsBackend.Tests
         {
             File.WriteAllLines(Ini, new[] { "[VendorInformation]", "DebugLevel=2", "DebugFile=", "DebugFileSize=512", "DebugMode=1" });
             var settings = new RP1210CSettings();
-            Assert.Equal(((RP1210CDebugLevel)2, @"C:\\RP1210C_DebugLog.txt", 512u, true), (settings.DebugLevel, settings.DebugFilePath, settings.DebugFileSize, settings.DebugAppendMode));
+            Assert.Equal(((RP1210CDebugLevel)2, @"C:\RP1210C_DebugLog.txt", 512u, true), (settings.DebugLevel, settings.DebugFilePath, settings.DebugFileSize, settings.DebugAppendMode));
 
             settings.DebugLevel = (RP1210CDebugLevel)3;
             settings.DebugFilePath = "rp.log";

@@ -63,7 +63,7 @@ namespace SettingsBackend
             }
             else
             {
-                DebugFilePath = @"C:\\RP1210C_DebugLog.txt";
+                DebugFilePath = @"C:\RP1210C_DebugLog.txt";
             }
             DebugAppendMode = m_informationReader.DebugMode == (int)RP1210CAppendModeSetting.Append;
         }
