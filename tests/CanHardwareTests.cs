@@ -30,6 +30,7 @@ namespace SettingsBackend.Tests
             Assert.Equal((true, 255u, FirmwareState.UpToDate), (usb.IsPcanUsb, usb.MaxDeviceID, usb.StateOfFirmware));
             var lan = Assert.IsType<LanDevice>(added[2]);
             Assert.Equal(("127.0.0.8", false, new Version(2, 5)), (lan.IpAdress, lan.HasDeviceID, lan.FirmwareVersion));
+            Assert.True(new HashSet<object>(added).SetEquals(Search(new CanHardwareSettings()).Added));
 
             SetMachine(File.ReadAllLines(m_machineFile).Where(line => !line.Contains("PCAN-USB;")).ToArray());
             (added, removed) = Search(settings);

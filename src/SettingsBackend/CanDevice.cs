@@ -140,8 +140,8 @@ namespace SettingsBackend
         
         public override int GetHashCode()
         {
-            // CanDevice should not appear with different m_handles
-            return HashCode.Combine(DeviceID, HasDeviceID, IsCanDevice, DeviceTypeIdentification, StateOfFirmware, m_handles, DeviceType);
+            // Equals compares the first handle only
+            return HashCode.Combine(DeviceID, HasDeviceID, IsCanDevice, DeviceTypeIdentification, StateOfFirmware, m_handles[0], DeviceType);
         }
 
         /// <summary>

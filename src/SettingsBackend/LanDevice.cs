@@ -85,7 +85,7 @@ namespace SettingsBackend
 
         public override int GetHashCode()
         {
-            return HashCode.Combine(base.GetHashCode(), DeviceID, HasDeviceID, Channels, IpAdress);
+            return HashCode.Combine(DeviceID, Channels, IpAdress);
         }
     }
 }
