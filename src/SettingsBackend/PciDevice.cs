@@ -167,7 +167,7 @@ namespace SettingsBackend
         private static void CopyByteArrayToIoCtlStruct(Byte[] bytes, InternIoCtl_PCI_ReadWriteReg ioCtl)
         {
             // Must be the exact size, otherwise internal kernel internal might fail
-            ioCtl.value = BitConverter.ToUInt32(bytes, 0);
+            ioCtl.result = BitConverter.ToUInt32(bytes, 0);
             ioCtl.address_space = BitConverter.ToUInt32(bytes, sizeof(UInt32));
             ioCtl.address = BitConverter.ToUInt32(bytes, 2 * sizeof(UInt32));
             ioCtl.flags = BitConverter.ToUInt32(bytes, 3 * sizeof(UInt32));
