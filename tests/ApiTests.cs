@@ -53,6 +53,10 @@ namespace SettingsBackend.Tests
             var apis = Search(new ApiSettings()).Added.Cast<Api>().ToArray();
 
             Assert.Equal(new[] { ApiError.ApiOnWrongArchitecture, ApiError.ArchitectureUnknown }, apis.Select(api => api.Error).Distinct().ToArray());
+
+            File.WriteAllBytes(@"\PLinApi.dll", new byte[16]);
+            Assert.Throws<EndOfStreamException>(() => new Api("PLIN-API", "PLinApi.dll", @"\"));
+            File.WriteAllBytes(@"\PLinApi.dll", new byte[256]);
         }
     }
 }

@@ -113,8 +113,8 @@ namespace SettingsBackend
 
         private ApiArchitecture GetArchitectureOfDll(string path)
         {
-            FileStream fStream = new FileStream(path, FileMode.Open, FileAccess.Read);
-            BinaryReader reader = new BinaryReader(fStream);
+            using FileStream fStream = new FileStream(path, FileMode.Open, FileAccess.Read);
+            using BinaryReader reader = new BinaryReader(fStream);
             fStream.Seek(0x3c, SeekOrigin.Begin);
             Int32 peOffset = reader.ReadInt32();
 
