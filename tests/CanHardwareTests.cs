@@ -87,6 +87,7 @@ namespace SettingsBackend.Tests
             Assert.Same(devices[0], Assert.Single(removed));
             var changed = Assert.IsType<UsbDevice>(Assert.Single(added));
             Assert.Equal((9u, 2u, true), (changed.DeviceID, changed.Channels, changed.HasHandle(2)));
+            Assert.False(devices[0] > changed || changed > devices[0]);
         }
 
         [Fact]

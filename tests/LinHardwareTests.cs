@@ -51,7 +51,9 @@ namespace SettingsBackend.Tests
 
             var (added, removed) = Search(settings);
             Assert.Same(device, Assert.Single(removed));
-            Assert.Equal(42u, ((LinDevice)Assert.Single(added)).DeviceID);
+            var changed = (LinDevice)Assert.Single(added);
+            Assert.Equal(42u, changed.DeviceID);
+            Assert.False(device > changed || changed > device);
         }
     }
 }

@@ -177,7 +177,7 @@ namespace SettingsBackend
 
         public static bool operator >(CanDevice device1, CanDevice device2)
         {
-            return (!device1.Equals(device2) && !(device1 < device2));
+            return device2 < device1;
         }
     }
 }

@@ -105,7 +105,7 @@ namespace SettingsBackend
 
         public static bool operator >(LinDevice device1, LinDevice device2)
         {
-            return (!device1.Equals(device2) && !(device1 < device2));
+            return device2 < device1;
         }
     }
 }
