@@ -21,6 +21,7 @@ namespace SettingsBackend.Tests
             settings.ResetAll();
 
             Assert.True(process.WaitForExit(5000));
+            clients[0].Reset();
             Assert.DoesNotContain("client", MachineText);
             Assert.Equal(clients, Search(settings).Removed);
         }

@@ -76,8 +76,15 @@ namespace SettingsBackend
 
             if (HasProcess)
             {
-                Process process = Process.GetProcessById((int)m_processId);
-                process.Kill();
+                try
+                {
+                    Process process = Process.GetProcessById((int)m_processId);
+                    process.Kill();
+                }
+                catch (Exception e) when (e is ArgumentException || e is InvalidOperationException)
+                {
+                    // the process has already exited
+                }
             }
         }
 
